@@ -37,7 +37,8 @@ public class ButtonController : InputBase
 		OtherGame3,
 		OtherGame4,
 		OtherGame5,
-		OtherGame6
+		OtherGame6,
+		pump
 	}
 
 	
@@ -131,9 +132,12 @@ public class ButtonController : InputBase
 		GameManager.Instance.LayoutTransition(GameManager.Scenes.Garage);
 	}
 
+	/// <summary>
+	/// Slides the settings panel that holds this button in, or out again.
+	/// </summary>
 	public void SettingsButton()
 	{
-		
+		GetComponentInParent<SlidingPannel>().ShowPannel();
 	}
 
 	public void MenuButton()
@@ -226,8 +230,21 @@ public class ButtonController : InputBase
 	{
 	}
 
+	/// <summary>
+	/// Requires an AlarmBtnController component on the same object.
+	/// </summary>
 	public void BtnAlarm()
 	{
+		GetComponent<AlarmBtnController>().AlarmTap();
+	}
+
+	/// <summary>
+	/// The pump shown at a breakdown: a tap repairs the car.
+	/// </summary>
+	public void BtnPump()
+	{
+		RoadLocation.Instance.HidePump();
+		RoadLocation.Instance.PumpDeactive();
 	}
 
 	public void BtnRate()
@@ -345,6 +362,9 @@ public class ButtonController : InputBase
                 break;
 			case Button.OtherGame6:
 				BtnOtherGame6();
+                break;
+			case Button.pump:
+				BtnPump();
                 break;
 		}
 	}

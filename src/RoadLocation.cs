@@ -109,6 +109,7 @@ public class RoadLocation : BaseController
 
     public void Resume()
     {
+        pause = false;
         tablePause.Off();
     }
 
@@ -306,6 +307,7 @@ public class RoadLocation : BaseController
     }
     public void End()
     {       
+        timer.StopTimer();
         AudioController.PlaySound(fanfar.clip);
         interfaceBtn.SetActive(false);
         finish = true;
@@ -410,6 +412,9 @@ public class RoadLocation : BaseController
         speedRoad = statRoadSpeed;
         IndWater.Init();
         pause = false;
+        finish = false;
+        timer.Init();
+        timer.StartTimer();
         btnNextLocation.SetActive(false);
         roadSegments[0].Init();
         roadSegments[1].Init();        
@@ -467,7 +472,7 @@ public class RoadLocation : BaseController
         {
             if (tablePause.isActive)
             {
-                tablePause.Off();
+                Resume();
             }
             else
             {

@@ -1,0 +1,7 @@
+public class PromoModule
+{
+	/// <summary>
+	/// When true, ServiceUtils logs what it detects.
+	/// </summary>
+	public static bool debug = false;
+}
