@@ -167,7 +167,7 @@ public static class Scene
 		for(int h = 0; h < 2; h++)
 		{
 			GameObject houseObject = Sprite("House" + h, root, -4.75f + 4.5f * h, 1.5f, 1);
-			House house = houseObject.AddComponent<House>();
+			House house = fire.houses[h] = houseObject.AddComponent<House>();
 			house.spriteR = houseObject.GetComponent<SpriteRenderer>();
 			house.windows = new Window[6];
 			for(int i = 0; i < 6; i++)
