@@ -138,7 +138,7 @@ public static class Scene
 		Button("TimeIsOverMenu", road.tableTimeIsOver.gameObject, Kind.menuTable, 1.2f, -0.8f);
 
 		road.timerObTr = Sprite("TimerPanel", Object("TimerAnchor", root, -4.5f, 3.4f), 0.33f, 0).transform;
-		road.timer = Timer("RoadTimer", road.timerObTr.gameObject, 60);
+		road.timer = Timer("RoadTimer", road.timerObTr.gameObject, 90);
 		road.timer.timeIsOver.AddListener(road.GameOver);
 
 		road.IndObTr = Sprite("WaterPanel", Object("WaterAnchor", root, 3, 3.4f), 0, 0).transform;
