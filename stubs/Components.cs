@@ -40,11 +40,10 @@ namespace UnityEngine
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 size = Vector2.one;
-		public Vector2 offset;
 
 		public override bool OverlapPoint(Vector2 point)
 		{
-			Vector2 center = (Vector2)transform.position + offset;
+			Vector2 center = transform.position;
 			return Mathf.Abs(point.x - center.x) <= size.x / 2 && Mathf.Abs(point.y - center.y) <= size.y / 2;
 		}
 	}

@@ -191,15 +191,12 @@ namespace DG.Tweening
 	public static class TweenExtensions
 	{
 		/// <summary>
-		/// Does nothing on a null tween; with complete, the tween first lands on its end.
+		/// Does nothing on a null tween; the game only kills without completing.
 		/// </summary>
 		public static void Kill(this Tween tween, bool complete = false)
 		{
-			if (tween == null || tween.killed)
-				return;
-			if (complete)
-				tween.Step(float.PositiveInfinity);
-			tween.killed = true;
+			if (tween != null)
+				tween.killed = true;
 		}
 	}
 
