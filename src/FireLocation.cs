@@ -246,7 +246,7 @@ public class FireLocation : BaseController
 
             for (int j = 0; j < houses[i].windows.Length; j++)
             {
-                houses[i].windows[j].Init(windowParameters[count], nameSkinPersonage[countPer]);
+                houses[i].windows[j].Init(windowParameters[count], nameSkinPersonage[countPer % nameSkinPersonage.Length]);
 
                 if (windowParameters[count] == 2)
                 {

@@ -237,6 +237,7 @@ public class RoadLocation : BaseController
                     // overwritten.
                     speedRoad = 1.5f;
                     PlayAnimation(1);
+                    tweenSpeed.Kill(false);
                     tweenSpeed = DOVirtual.Float(speedRoad, statRoadSpeed,5, UpdateSpeed);                   
                 }
                 AudioController.PlaySound(clips[0]);             
@@ -280,6 +281,7 @@ public class RoadLocation : BaseController
                     // A boost climbs to maxRoadSpeed in 0.5 s, then decays to statRoadSpeed over
                     // 10 s after a 0.1 s pause. The second tween starts only if no crash began
                     // during the climb.
+                    tweenSpeed.Kill(false);
                     tweenSpeed = DOVirtual.Float(speedRoad, maxRoadSpeed, 0.5f, UpdateSpeed).OnComplete(() => {
                         if (!crash) {
                             tweenSpeed = DOVirtual.Float(speedRoad, statRoadSpeed, 10, UpdateSpeed).SetDelay(0.1f);

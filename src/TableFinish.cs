@@ -53,11 +53,11 @@ public class TableFinish : MonoBehaviour
                 {
                     // Each medal starts only when the previous one finishes, so a later medal
                     // never appears without the earlier one.
-                    if(countP==6||countF == 6)
+                    if (countP >= 4||countF>=4 )
                         medals[0].DOScale(Vector2.one, 0.2f).SetEase(Ease.OutBounce).OnComplete(() =>
                     {
                         AudioController.PlaySound(din);
-                        if (countP >= 4||countF>=4 )
+                        if(countP==6||countF == 6)
                             medals[1].DOScale(Vector2.one, 0.3f).SetEase(Ease.OutBounce).OnComplete(() =>
                         {
                             AudioController.PlaySound(din);

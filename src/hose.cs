@@ -114,7 +114,8 @@ public class Hose : InputBase
 
     public override bool OnTouchDown(Vector2 point)
     {
-        ChackActive();
+        if (!ChackActive())
+            return false;
         
         focus = true;
         InputManager.Instance.SetFocus(GetComponent<InputBase>());
@@ -177,7 +178,7 @@ public class Hose : InputBase
     }
 
     /// <summary>
-    /// Its result is discarded by every caller, so isDeActive has no effect on touch handling here.
+    /// A deactivated hose takes no new touch; OnTouchDown passes it on.
     /// </summary>
     bool ChackActive()
     {

@@ -28,6 +28,9 @@ public class FireTests : Game
 	[Fact]
 	public void FireOpensFilledAndWindowTapsCountOnceTheEngineHasArrived()
 	{
+		Fire.nameSkinPersonage = Fire.nameSkinPersonage.Take(6).ToArray();
+		Run("seed 1");
+		GameManager.Instance.LayoutTransition(GameManager.Scenes.Fire);
 		Assert.All(Fire.houses, h => Assert.NotEqual(1f, h.spriteR.color.b));
 		Assert.Equal(6, Windows.Count(w => w.Personage_t));
 		Assert.Equal(6, Windows.Count(w => w.fire.gameObject.activeSelf));
@@ -65,6 +68,11 @@ public class FireTests : Game
 	{
 		Achieve(true, false, 6);
 		Run("wait 1.5");
+		Fire.hose.isDeActive = true;
+		Run("drag Hose 0 0");
+		Assert.False(Fire.hose.IsActive);
+		Run("up");
+		Fire.hose.isDeActive = false;
 		foreach(Window window in Windows.Where(w => w.fire.gameObject.activeSelf))
 		{
 			Run("drag Hose " + window.transform.position.x + " " + (window.transform.position.y - 2), "wait 1.2");
@@ -108,7 +116,7 @@ public class FireTests : Game
 
 	[Theory]
 	[InlineData(2, 6, 2)]
-	[InlineData(5, 5, 0)]
+	[InlineData(5, 5, 1)]
 	public void MedalsFollowThePartialCounts(int fires, int animals, int medals)
 	{
 		Fire.tableFinish.Activate(fires, animals);

@@ -59,6 +59,12 @@ public class RoadTests : Game
 		Ahead(4);
 		Run("wait 0.6");
 		Assert.True(Road.speedRoad > 7);
+		Run("wait 0.5");
+		Ahead(4);
+		Run("wait 0.2");
+		Ahead(0);
+		Run("wait 5.5");
+		Assert.Equal(Road.statRoadSpeed, Road.speedRoad);
 	}
 
 	[Fact]
