@@ -69,16 +69,15 @@ public class FireCar : MonoBehaviour
 
 	/// <summary>
 	/// Number of segments is derived from the height between the ladder base and the window.
-	/// Example: window at y 4.0, base at 0 gives posWin 3.6, temp 3.2, floor(3.2/1.2) - 1 = 1
+	/// Example: window at y 4.0, base at 0 gives posWin 3.6, height 3.2, floor(3.2/1.2) - 1 = 1
 	/// segment.
 	/// </summary>
 	public void LadderActivate(Window window)
 	{
         float posWin = window.gameObject.transform.position.y - 0.4f;
 
-        float temp = posWin - 0.4f - ladderPos_y.position.y;
-        int temp2 = Mathf.FloorToInt(temp / 1.2f) - 1;
-        countSegmentActive = temp2;
+        float height = posWin - 0.4f - ladderPos_y.position.y;
+        countSegmentActive = Mathf.FloorToInt(height / 1.2f) - 1;
 
         if (countSegmentActive == 1)
         {            
@@ -183,7 +182,7 @@ public class FireCar : MonoBehaviour
 
 	public void EndAnimationCar()
 	{
-        ladderPos_y.DORotate(new Vector3(0, 0, 0), 2).OnComplete(() =>
+        ladderPos_y.DORotate(Vector3.zero, 2).OnComplete(() =>
             {
                 transform.DOMoveX(-2.5f, 3);
             });

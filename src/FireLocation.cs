@@ -155,9 +155,7 @@ public class FireLocation : BaseController
 			carIsOccupied = true;
 			window.Personage_t = false;
 
-			Vector2 temp = window.transform.position;
-            
-			car.transform.DOMove(new Vector2(temp.x + 2.9f, car.transform.position.y), 0.5f);
+			car.transform.DOMove(new Vector2(window.transform.position.x + 2.9f, car.transform.position.y), 0.5f);
 			car.LadderActivate(window);
 		}
 	}
@@ -257,15 +255,13 @@ public class FireLocation : BaseController
             }
         }
 
-		TweenCallback temp = () =>
+		// Timer and alarm start 2 seconds after Init, independent of when the car finishes
+		// arriving.
+		DOVirtual.DelayedCall(2f, () =>
 		{
 			timer.StartTimer();
 			AudioController.PlaySound(alarm, Vector3.zero);
-		};
-
-		// Timer and alarm start 2 seconds after Init, independent of when the car finishes
-		// arriving.
-		DOVirtual.DelayedCall(2f, temp);
+		});
 
         btnPause.SetActive(true);
         car.Init();

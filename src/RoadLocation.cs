@@ -145,7 +145,6 @@ public class RoadLocation : BaseController
         if (createObstacles)
         {
             int yCord;
-            int temp;
             GameObject newObj;
             // Four columns at local x = -6, -3, 0 and 3 (i * 3 for i from -2 to 1), each in one
             // lane picked at random.
@@ -155,15 +154,14 @@ public class RoadLocation : BaseController
                 // A pickup spawns only when the roll is exactly 1, so with randomKoef = 10 about
                 // one column in ten gets a facilitation object. At randomKoef 0 or 1 Random.Range
                 // always returns 0, so only obstacles spawn.
-                temp = Random.Range(0, randomKoef);
-                if (temp == 1)
+                if (Random.Range(0, randomKoef) == 1)
                 {
-                    newObj = Instantiate(facilitationObjectPrefabs[Random.Range(0, facilitationObjectPrefabs.Length)], Vector2.zero, Quaternion.identity) as GameObject;
+                    newObj = Instantiate(facilitationObjectPrefabs[Random.Range(0, facilitationObjectPrefabs.Length)], Vector2.zero, Quaternion.identity);
                     roadSegments[numSigment].AddObstacles(newObj, new Vector2(i * 3, linesRoadObstacles_y[yCord]), yCord);
                 }
                 else
                 {
-                    newObj = Instantiate(obstaclePrefabs[Random.Range(0, obstaclePrefabs.Length)], Vector2.zero, Quaternion.identity) as GameObject;
+                    newObj = Instantiate(obstaclePrefabs[Random.Range(0, obstaclePrefabs.Length)], Vector2.zero, Quaternion.identity);
                     roadSegments[numSigment].AddObstacles(newObj, new Vector2(i * 3, linesRoadObstacles_y[yCord]), yCord);
                 }
             }
@@ -228,7 +226,7 @@ public class RoadLocation : BaseController
         switch (numType)
         {
             case 0:
-                GameObject newObjFx = Instantiate(FX[0], ObstacleObject.transform.position, Quaternion.identity) as GameObject;
+                GameObject newObjFx = Instantiate(FX[0], ObstacleObject.transform.position, Quaternion.identity);
                 newObjFx.transform.parent = roadSegments[numSelectionSegment].transform;
                 if (!crash)
                 {
@@ -253,7 +251,7 @@ public class RoadLocation : BaseController
                 }
                 break;
             case 2:
-                GameObject newObjFx_2 = Instantiate(FX[1], ObstacleObject.transform.position, Quaternion.identity) as GameObject;
+                GameObject newObjFx_2 = Instantiate(FX[1], ObstacleObject.transform.position, Quaternion.identity);
                 newObjFx_2.transform.parent = roadSegments[numSelectionSegment].transform;
                 if (!crash)
                 {
@@ -330,11 +328,10 @@ public class RoadLocation : BaseController
 
     public void PumpActivate()
     {
-        int deltK = Random.Range(0, randomK);
         // A breakdown needs a roll above 3 (Random.Range(0, randomK) with randomK = 5 gives 1
         // chance in 5), the cooldown flag, and a water gauge below 0.75. randomK grows by 3 each
         // time: the next chance is 4 in 8, then 7 in 11, and so on.
-        if (deltK > 3 && nextCrash && IndWater.waterCount < 0.75f)
+        if (Random.Range(0, randomK) > 3 && nextCrash && IndWater.waterCount < 0.75f)
         {  
             nextCrash = false;
             _animator_car.PlayAnimationCrash(1);

@@ -125,7 +125,7 @@ public static class ServiceUtils {
     
     public static Sprite TextureToSprite(Texture2D texture) {
         if (texture != null)
-            return Sprite.Create(texture, new Rect(0f, 0f, (float)texture.width, (float)texture.height), new Vector2(0.5f, 0.5f));
+            return Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         
         return null;
     }
