@@ -28,7 +28,7 @@ public class FireCar : MonoBehaviour
         _animator = this.GetComponent<Animator>();
     }
 
-	public Transform ransform
+	public Transform CarTransform
 	{
 		get {
 			return gameObject.transform;
